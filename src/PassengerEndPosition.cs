@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class PassengerEndPosition : MonoBehaviour
+{
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+	
+	}
+	void OnTriggerEnter(Collider other) {
+		if(other.GetComponent<Collider>().tag.Equals("passengers"))
+		{
+			
+			ParkingPositionScript.PassengerCount++;
+			other.gameObject.SetActive(false);
+		}
+		}
+}
