@@ -31,7 +31,7 @@ public class MainMenuScriptNew : MonoBehaviour {
 			PlayerPrefs.SetInt ("ModeSelection" ,0);
 		FindObjectOfType<GoogleMobileAdsDemoScript>().ShowInterstitial();
 
-			Application.LoadLevel ("Evnironment Selection");
+			Application.LoadLevel ("Environment Selection");
 	}
 	public void PlayButtonClicked()
 	{
