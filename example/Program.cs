@@ -5,28 +5,22 @@ using CompleteProject;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
-static void Open()
-{
-    Scenes.Build();
-    Host.Frame(0);
-}
-
 static void Report() => Console.WriteLine($"  [{Application.loadedLevelName}] UserCash {PlayerPrefs.GetInt("UserCash")}, totalLevels {PlayerPrefs.GetInt("totalLevels", 1)}");
 
 Application.LoadLevel("MainMenu");
-Open();
+Scenes.Open();
 Report();
 Object.FindObjectOfType<MainMenuScriptNew>().PlayButtonClicked();
-Open();
+Scenes.Open();
 Object.FindObjectOfType<LevelSelectionScript>().LevelButtonClicked(0);
-Open();
+Scenes.Open();
 Console.WriteLine("  buying unlock-all:");
 Object.FindObjectOfType<Purchaser>().BuyNonConsumable();
 Report();
 
 // The bus-selection screen's own code, which would go on to the level, is not in this project: open Level1 here.
 Application.LoadLevel("Level1");
-Open();
+Scenes.Open();
 Object.FindObjectOfType<ObjectiveDialogScript>().OkButtonClicked();
 var game = Object.FindObjectOfType<GameplayScript>();
 for (int i = 0; i < 4; i++) Host.Frame(0.5f);

@@ -1,5 +1,5 @@
-// The scenes are not written: Scenes.Build makes the objects of the scene just loaded, with the names, tags, children
-// and components that its scripts look up or are handed, as the Unity editor would have saved them.
+// The scenes are not written: Scenes.Open makes the objects of the scene just loaded, with the names, tags, children
+// and components that its scripts look up or are handed, as the Unity editor would have saved them, and runs its first frame.
 using CompleteProject;
 using UnityEngine;
 using UnityEngine.UI;
@@ -8,15 +8,16 @@ public static class Scenes
 {
     public const float LevelTime = 65;
 
-    public static void Build()
+    public static void Open()
     {
         switch (Application.loadedLevelName)
         {
             case "MainMenu": MainMenu(); break;
-            case "LevelSelection": case "Environment Selection": LevelSelection(); break;
+            case "LevelSelection": LevelSelection(); break;
             case "BusSelection": BusSelection(); break;
             default: Level(); break;
         }
+        Host.Frame(0);
     }
 
     static GameObject Make(string name, GameObject parent = null, bool active = true, string tag = "Untagged")
@@ -77,9 +78,9 @@ public static class Scenes
 
         var pause = Make("PauseMenu").AddComponent<PauseMenuScript>();
         pause.PauseDialog = Make("PauseDialog", ui, false);
-        pause.buttonschecked = Make("ButtonsChecked", pause.PauseDialog);
-        pause.steeringchecked = Make("SteeringChecked", pause.PauseDialog);
-        pause.tiltchecked = Make("TiltChecked", pause.PauseDialog);
+        pause.buttonschecked = Make("ButtonsChecked", pause.PauseDialog, false);
+        pause.steeringchecked = Make("SteeringChecked", pause.PauseDialog, false);
+        pause.tiltchecked = Make("TiltChecked", pause.PauseDialog, false);
         pause.LeftButton = left;
         pause.RightButton = right;
         pause.Steering = wheel;

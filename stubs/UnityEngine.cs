@@ -177,6 +177,7 @@ namespace UnityEngine
         {
             Host.objects.Clear();
             Host.repeats.Clear();
+            Host.time = 0;
             loadedLevel = index;
             loadedLevelName = buildIndex[index];
             Console.WriteLine("Scene loaded: " + loadedLevelName);
@@ -228,7 +229,7 @@ namespace UnityEngine
     {
         internal static readonly List<GameObject> objects = new();
         internal static readonly List<Repeat> repeats = new();
-        internal static float time;
+        internal static float time; // since the scene loaded
 
         internal record Repeat(MonoBehaviour behaviour, string method, float rate)
         {
