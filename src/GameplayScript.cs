@@ -14,7 +14,7 @@ public class GameplayScript : MonoBehaviour
 	{
 		//Initiate City
 		
-		GameObject obj = Instantiate(Resources.Load("City_envoirnment_updated" ,typeof(GameObject))) as GameObject;
+		Instantiate(Resources.Load("City_envoirnment_updated" ,typeof(GameObject)));
 	}
 	void Start ()
 	{
