@@ -5,7 +5,6 @@ public class LevelSelectionScriptScroll : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		Time.timeScale=1;
-		int totalLevels = PlayerPrefs.GetInt ("totalLevels", 1);
 	}
 	public void LevelButtonClicked(int level)
 	{

@@ -37,9 +37,6 @@ public class PauseMenuScript : MonoBehaviour
 			steeringchecked.SetActive(false);
 		}
 
-		int controlType= PlayerPrefs.GetInt("Controls" , 1);
-
-
 		busNo =PlayerPrefs.GetInt("SelectedBus", 1);
 		isGamePaused=false;
 	}
