@@ -46,7 +46,7 @@ public class ParkingPositionScript : MonoBehaviour {
 		ParkingCamera.SetActive(false);
 		foreach(GameObject g in Buses)
 		{
-			g.gameObject.GetComponent<Rigidbody>().isKinematic=false;
+			g.GetComponent<Rigidbody>().isKinematic=false;
 		}
 		FinalPosition.SetActive(true);
 		Destroy(gameObject);
@@ -83,7 +83,7 @@ public class ParkingPositionScript : MonoBehaviour {
 	}
 	void OnTriggerEnter(Collider other)
 	{
-		if(other.GetComponent<Collider>().tag.Equals("Player"))
+		if(other.tag.Equals("Player"))
 		{
 			isInParkingPosition=true;
 			parkingImage.gameObject.SetActive(true);
@@ -91,7 +91,7 @@ public class ParkingPositionScript : MonoBehaviour {
 	}
 	void OnTriggerExit(Collider other)
 	{
-		if(other.GetComponent<Collider>().tag.Equals("Player"))
+		if(other.tag.Equals("Player"))
 		{
 			isInParkingPosition=false;
 			parkingImage.fillAmount=0;

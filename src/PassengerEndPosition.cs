@@ -12,7 +12,7 @@ public class PassengerEndPosition : MonoBehaviour
 	
 	}
 	void OnTriggerEnter(Collider other) {
-		if(other.GetComponent<Collider>().tag.Equals("passengers"))
+		if(other.tag.Equals("passengers"))
 		{
 			
 			ParkingPositionScript.PassengerCount++;
